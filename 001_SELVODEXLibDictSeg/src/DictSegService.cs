@@ -1,0 +1,112 @@
+namespace SELVODEX.LibDictSeg
+{
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Threading;
+    using System.Collections.Generic;
+    using System.Text;
+    using KTDictSeg;
+    using KTDictSeg.Segment;
+
+    [Guid("76C88DB1-FAF7-4d31-B83D-F6A4709B06A7")]
+    public interface DictSegInterface
+    {
+        [DispId(1)]
+        int iadd(int a, int b);
+
+        [DispId(2)]
+        string DoSegment(string s);
+    }
+
+
+    [Guid("3C7AF71D-8B43-46e0-B05E-FC630F5CEE14")]
+    [ClassInterface(ClassInterfaceType.None)]
+    public class DictSegService : DictSegInterface
+    {
+
+         public static CSimpleDictSeg m_SimpleDictSeg = new CSimpleDictSeg();
+         static Mutex mutex = new Mutex();
+
+        public DictSegService()
+        {
+            // Every new instance resets and reloads the one static segmenter, so all callers share
+            // these settings and the latest load.
+            m_SimpleDictSeg.DictPath =  AppDomain.CurrentDomain.BaseDirectory;
+            m_SimpleDictSeg.FreqFirst = false;
+            m_SimpleDictSeg.AutoStudy = false;
+            m_SimpleDictSeg.FilterStopWords = true;
+            m_SimpleDictSeg.MatchName = false;
+
+            m_SimpleDictSeg.LoadDict();
+        }
+
+
+        #region DictSegInterface Members               
+                     
+                
+        public string DoSegment(string s)
+        {
+            try
+            {
+                // Serializes calls on the shared static segmenter across all instances and
+                // threads.
+                mutex.WaitOne();
+                List<string> s_return = m_SimpleDictSeg.Segment(s);
+
+
+                StringBuilder sb = new StringBuilder();
+                for (int i = 0; i < s_return.Count; i++)
+                {
+                    string t = s_return[i].Trim();
+
+                    // Tokens of one character or less, including ones that trim to empty, are left
+                    // out.
+                    if (t.Length > 1)
+                    {
+                        bool flag = false;
+                        // Drops a token if it matched an earlier entry, so only the first
+                        // occurrence is kept: "ab cd ab x" gives "ab cd".
+                        for (int j = 0; j < i; j++)
+                        {
+                            if (t == s_return[j])
+                            {
+                                flag = true;
+                                break;
+                            }
+                        }
+                        if (!flag)
+                        {
+                            sb.AppendFormat("{0} ", t);
+                        }
+                        
+                    }
+                }
+
+                // Removes the trailing space left by the last appended token.
+                return sb.ToString().Trim();
+            }
+            catch (Exception )
+            {             
+                // Callers get an empty string on any failure, the same result as input with no
+                // kept words.
+                return "";
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
+
+        }
+
+        public int iadd(int a, int b)
+        {
+            int c = 0;
+            c = a + b;
+
+            return c;
+        }
+        #endregion
+    }
+
+   
+}
