@@ -30,14 +30,22 @@ namespace SELVODEX.LibDictSeg
         public DictSegService()
         {
             // Every new instance resets and reloads the one static segmenter, so all callers share
-            // these settings and the latest load.
-            m_SimpleDictSeg.DictPath =  AppDomain.CurrentDomain.BaseDirectory;
-            m_SimpleDictSeg.FreqFirst = false;
-            m_SimpleDictSeg.AutoStudy = false;
-            m_SimpleDictSeg.FilterStopWords = true;
-            m_SimpleDictSeg.MatchName = false;
+            // these settings and the latest load; the mutex keeps that from racing DoSegment.
+            mutex.WaitOne();
+            try
+            {
+                m_SimpleDictSeg.DictPath =  AppDomain.CurrentDomain.BaseDirectory;
+                m_SimpleDictSeg.FreqFirst = false;
+                m_SimpleDictSeg.AutoStudy = false;
+                m_SimpleDictSeg.FilterStopWords = true;
+                m_SimpleDictSeg.MatchName = false;
 
-            m_SimpleDictSeg.LoadDict();
+                m_SimpleDictSeg.LoadDict();
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
         }
 
 
@@ -68,7 +76,7 @@ namespace SELVODEX.LibDictSeg
                         // occurrence is kept: "ab cd ab x" gives "ab cd".
                         for (int j = 0; j < i; j++)
                         {
-                            if (t == s_return[j])
+                            if (t == s_return[j].Trim())
                             {
                                 flag = true;
                                 break;

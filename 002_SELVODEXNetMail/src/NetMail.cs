@@ -55,7 +55,7 @@ namespace SELVODEX.NetMail
 				fileArr = CommonGlobals.DecodeStrings(attatchFiles);
 
 				//create the mail message
-				MailMessage mail = new MailMessage();
+				using MailMessage mail = new MailMessage();
 
 				//set the addresses
 				MailAddress oAdd = new MailAddress(fromAddress, displayName);
@@ -92,7 +92,7 @@ namespace SELVODEX.NetMail
 					}
 				}
 
-				SmtpClient sc = new SmtpClient(host, port);
+				using SmtpClient sc = new SmtpClient(host, port);
 				sc.Credentials = new NetworkCredential(userName, password);
 				sc.EnableSsl = enableSsl;
 				sc.Send(mail);
