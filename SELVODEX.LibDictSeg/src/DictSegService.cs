@@ -108,10 +108,7 @@ namespace SELVODEX.LibDictSeg
 
         public int iadd(int a, int b)
         {
-            int c = 0;
-            c = a + b;
-
-            return c;
+            return a + b;
         }
         #endregion
     }

@@ -30,10 +30,7 @@ namespace SELVODEX.NetMail
 
 		public int iadd(int a, int b)
 		{
-
-			int c = 0;
-			c = a + b;
-			return c;
+			return a + b;
 		}
 			        
 		/// <summary>
@@ -58,9 +55,7 @@ namespace SELVODEX.NetMail
 				using MailMessage mail = new MailMessage();
 
 				//set the addresses
-				MailAddress oAdd = new MailAddress(fromAddress, displayName);
-
-				mail.From = oAdd;
+				mail.From = new MailAddress(fromAddress, displayName);
 
 				for (int i = 0; i < toArr.Length; i++) {
 					mail.To.Add(toArr[i]);
