@@ -59,30 +59,30 @@ namespace SELVODEX.LibDictSeg
                 // Serializes calls on the shared static segmenter across all instances and
                 // threads.
                 mutex.WaitOne();
-                List<string> s_return = m_SimpleDictSeg.Segment(s);
+                List<string> tokens = m_SimpleDictSeg.Segment(s);
 
 
                 StringBuilder sb = new StringBuilder();
-                for (int i = 0; i < s_return.Count; i++)
+                for (int i = 0; i < tokens.Count; i++)
                 {
-                    string t = s_return[i].Trim();
+                    string t = tokens[i].Trim();
 
                     // Tokens of one character or less, including ones that trim to empty, are left
                     // out.
                     if (t.Length > 1)
                     {
-                        bool flag = false;
+                        bool isDuplicate = false;
                         // Drops a token if it matched an earlier entry, so only the first
                         // occurrence is kept: "ab cd ab x" gives "ab cd".
                         for (int j = 0; j < i; j++)
                         {
-                            if (t == s_return[j].Trim())
+                            if (t == tokens[j].Trim())
                             {
-                                flag = true;
+                                isDuplicate = true;
                                 break;
                             }
                         }
-                        if (!flag)
+                        if (!isDuplicate)
                         {
                             sb.AppendFormat("{0} ", t);
                         }
